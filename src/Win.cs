@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Win : MonoBehaviour {
+
+	Text text;
+	// Use this for initialization
+	void Start () {
+		text = GetComponent<Text>();
+		// Any language other than "pl" falls back to English.
+		if(LanguageDetect.GetLanguage() == "pl") text.text = "WYGRAJ!";
+		else text.text = "WIN!";
+	}
+
+}
