@@ -397,11 +397,13 @@ public class GameplayManager : MonoBehaviour
                 this.blockContainer.Add(new BlockContainer(item.gameObject, Mathf.RoundToInt(item.transform.localPosition.x), Mathf.RoundToInt(item.transform.localPosition.y), item.GetComponent<Block>().blockId));
             }
         }
+        List<GameObject> clearedBlocks = new List<GameObject>();
         foreach (BlockContainer _block in this.blockContainer)
         {
 
             // Type 12 never starts a match. It is only converted when it touches a cleared group.
-            if (_block.type != 12)
+            // A block cleared earlier in this pass starts no new group.
+            if (_block.type != 12 && clearedBlocks.Contains(_block.ga) == false)
             {
                 int x = _block.xPos;
                 int y = _block.yPos;
@@ -417,11 +419,9 @@ public class GameplayManager : MonoBehaviour
                 // prevents repeats.
                 this.chosenBlocks = this.chosenBlocks.Distinct().ToList();
 
-                // The outer loop also visits blocks that an earlier group has already destroyed. A
-                // destroyed GameObject compares equal to null and is still grouped with its old
-                // neighbours, so a group can be scored again within the same pass.
                 if (this.chosenBlocks.Count >= 3)
                 {
+                    clearedBlocks.AddRange(this.chosenBlocks);
                     foreach (var _block2 in this.chosenBlocks)
                     {
                         foreach (BlockContainer mistery in this.blockContainer)

@@ -35,7 +35,7 @@ public class ScoreDisplay : MonoBehaviour
     {
         if(scoreDisplayValue < gameplayManager.Score)
         {
-            scoreDisplayValue += 10;
+            scoreDisplayValue = Mathf.Min(scoreDisplayValue + 10, gameplayManager.Score);
         }
         text.text = langText + scoreDisplayValue.ToString();
     }
