@@ -11,9 +11,9 @@ using Object = UnityEngine.Object;
 
 public static class Program
 {
-    public static void Main()
+    public static void Main(string[] _args)
     {
-        Start();
+        Start(_args.Length > 0 ? int.Parse(_args[0]) : Environment.TickCount);
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -22,9 +22,13 @@ public static class Program
         }
     }
 
-    public static void Start()
+    /// <summary>
+    /// A new start of the phone's player, with Random seeded so that a run can be repeated.
+    /// </summary>
+    public static void Start(int _seed)
     {
         Host.Reset();
+        UnityEngine.Random.InitState(_seed);
         Scenes.Register();
         Host.LoadScene("00_main");
         Host.Frame();
@@ -90,9 +94,9 @@ public static class Program
         {
             screen.Append("screen: " + state + "\n");
         }
-        foreach (Transform panel in Object.FindObjectsOfType<Transform>().Where(t => t.gameObject.name.EndsWith("Panel")))
+        foreach (Transform shown in Object.FindObjectsOfType<Transform>().Where(t => new[] { "Panel", "Icon", "Loading" }.Any(t.gameObject.name.EndsWith)))
         {
-            screen.Append("open: " + panel.gameObject.name + "\n");
+            screen.Append("shown: " + shown.gameObject.name + "\n");
         }
         foreach (Text text in Object.FindObjectsOfType<Text>().Where(t => t.text != ""))
         {
