@@ -44,8 +44,9 @@ public static class Program
         {
             return;
         }
-        GameObject target = word.Length > 1 && word[0] != "wait" && word[0] != "tap" ? GameObject.Find(word[1]) : null;
-        if (word.Length > 1 && target == null && word[0] != "wait" && word[0] != "tap")
+        bool named = word.Length > 1 && word[0] != "wait" && word[0] != "tap";
+        GameObject target = named ? GameObject.Find(word[1]) : null;
+        if (named && target == null)
         {
             Console.WriteLine("nothing named " + word[1] + " on the screen");
             return;
