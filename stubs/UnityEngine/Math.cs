@@ -16,7 +16,6 @@ namespace UnityEngine
 
         public static implicit operator Vector3(Vector2 _v) => new Vector3(_v.x, _v.y, 0f);
         public static implicit operator Vector2(Vector3 _v) => new Vector2(_v.x, _v.y);
-        public override string ToString() => FormattableString.Invariant($"({x:F2}, {y:F2})");
     }
 
     public struct Vector3
