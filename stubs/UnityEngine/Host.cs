@@ -113,7 +113,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             foreach (MonoBehaviour m in Behaviours().Where(m => !m.started).ToList())
             {
-                if (m && m.isActiveAndEnabled && !m.started)
+                if (m && m.isActiveAndEnabled)
                 {
                     m.started = true;
                     Call(m, "Start");
