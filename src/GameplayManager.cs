@@ -61,7 +61,7 @@ public class GameplayManager : MonoBehaviour
     private Rigidbody2D blockBody;
     private float blockWeight;
     private int blockCount;
-    private int firstBlockId;
+    private int firstBlockId = -1;
     private int secondBlockId;
     private int thirdBlockId;
     private int firstRowSwitcher;
@@ -202,8 +202,7 @@ public class GameplayManager : MonoBehaviour
             }
         }
 
-        // firstBlockId starts at 0, so the else branch (a fresh draw of all three ids) runs only
-        // if the id is negative.
+        // firstBlockId starts at -1, so the first call draws all three ids fresh.
         if (this.firstBlockId >= 0)
         {
 

@@ -27,7 +27,7 @@ public static class Phone
     /// A new start at the main menu: a fresh ranking server (or none, where the phone has no
     /// connection), the device language, and the game's statics as a new app has them.
     /// </summary>
-    public static void Start(bool _online = true, string _language = "en", int _seed = 1)
+    public static void Start(bool _online = true, string _language = "en", int _seed = 21)
     {
         Server = _online ? new RankingServer(0) : null;
         HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + (_online ? Server.Port : FreePort()));
