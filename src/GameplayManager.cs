@@ -267,7 +267,7 @@ public class GameplayManager : MonoBehaviour
 
         if (_isFirstRow == true)
         {
-            block = Instantiate(blocks[this.firstRowSwitcher], _pos, _rot) as GameObject;
+            block = Instantiate(blocks[this.firstRowSwitcher], _pos, _rot);
             block.GetComponent<Block>().SetPercentValue(_percentValue);
             block.transform.SetParent(GameObject.Find("Szala").transform);
             block.name = "Block" + this.blockCount;
@@ -283,7 +283,7 @@ public class GameplayManager : MonoBehaviour
         {
             // Must instantiate before ManageBlocks runs, because ManageBlocks overwrites
             // firstBlockId.
-            block = Instantiate(blocks[this.firstBlockId], _pos, _rot) as GameObject;
+            block = Instantiate(blocks[this.firstBlockId], _pos, _rot);
             ManageBlocks(false);
             block.GetComponent<Block>().SetPercentValue(_percentValue);
             block.transform.SetParent(GameObject.Find("Szala").transform);
@@ -317,7 +317,7 @@ public class GameplayManager : MonoBehaviour
             {
                 levelText = "LEVEL ";
             }
-            GameObject bonusObject = Instantiate(this.bonusText, transform.position, transform.rotation) as GameObject;
+            GameObject bonusObject = Instantiate(this.bonusText, transform.position, transform.rotation);
             bonusObject.transform.SetParent(GameObject.Find("Canvas").transform, false);
             bonusObject.GetComponent<BonusTextManager>().SetText(levelText + this.Level + "!", Color.yellow, 60);
             Destroy(bonusObject, 2f);
@@ -338,7 +338,7 @@ public class GameplayManager : MonoBehaviour
     {
         GameObject block;
 
-        block = Instantiate(blocks[UnityEngine.Random.Range(0, this.maxInt)], _pos, _rot) as GameObject;
+        block = Instantiate(blocks[UnityEngine.Random.Range(0, this.maxInt)], _pos, _rot);
         block.GetComponent<Block>().SetPercentValue(_percentValue);
         block.transform.SetParent(GameObject.Find("Szala").transform);
         block.name = "Block" + this.blockCount;
@@ -349,7 +349,7 @@ public class GameplayManager : MonoBehaviour
     {
         GameObject block;
 
-        block = Instantiate(blocks[11], _pos, _rot) as GameObject;
+        block = Instantiate(blocks[11], _pos, _rot);
         block.GetComponent<Block>().SetPercentValue(_percentValue);
         block.transform.SetParent(GameObject.Find("Szala").transform);
         block.name = "Block" + this.blockCount;
@@ -379,7 +379,7 @@ public class GameplayManager : MonoBehaviour
             {
                 score = 11;
                 AddScore(score * baseBonus);
-                GameObject bonusObject = Instantiate(this.bonusText, transform.position, transform.rotation) as GameObject;
+                GameObject bonusObject = Instantiate(this.bonusText, transform.position, transform.rotation);
                 bonusObject.transform.SetParent(GameObject.Find("Canvas").transform, false);
                 bonusObject.GetComponent<BonusTextManager>().SetText("SUPER BONUS!", Color.red, 80);
                 Destroy(bonusObject, 2f);
@@ -393,7 +393,7 @@ public class GameplayManager : MonoBehaviour
             // Only settled blocks take part, so falling blocks can't be matched mid-air.
             if (item.isReady == true && item.isMoving == false)
             {
-                this.blockContainer.Add(new BlockContainer(item.gameObject, Mathf.RoundToInt(item.transform.localPosition.x), Mathf.RoundToInt(item.transform.localPosition.y), item.GetComponent<Block>().blockId));
+                this.blockContainer.Add(new BlockContainer(item.gameObject, Mathf.RoundToInt(item.transform.localPosition.x), Mathf.RoundToInt(item.transform.localPosition.y), item.blockId));
             }
         }
         List<GameObject> clearedBlocks = new List<GameObject>();
@@ -476,7 +476,7 @@ public class GameplayManager : MonoBehaviour
             foreach (var item in this.blocksToChange)
             {
                 ReplaceBlock(item.transform.position, item.transform.rotation, item.GetComponent<Block>().PercentValue);
-                Destroy(item.gameObject);
+                Destroy(item);
             }
         }
 
@@ -500,7 +500,7 @@ public class GameplayManager : MonoBehaviour
 
         if (bonus > 0)
         {
-            GameObject bonusObject = Instantiate(this.bonusText, transform.position, transform.rotation) as GameObject;
+            GameObject bonusObject = Instantiate(this.bonusText, transform.position, transform.rotation);
             bonusObject.transform.SetParent(GameObject.Find("Canvas").transform, false);
             bonusObject.GetComponent<BonusTextManager>().SetText("+" + bonus, Color.white, 60);
             Destroy(bonusObject, 2f);
@@ -607,7 +607,7 @@ public class GameplayManager : MonoBehaviour
         {
             foreach (var item in allBlocks)
             {
-                angle += item.GetComponent<Block>().PercentValue * this.blockWeight;
+                angle += item.PercentValue * this.blockWeight;
             }
         }
         else
@@ -658,7 +658,7 @@ public class GameplayManager : MonoBehaviour
         // Waits 2 s so the collapse can play before the panel appears. This is scaled time, so it
         // stalls while the game is paused.
         yield return new WaitForSeconds(2f);
-        GameObject go = Instantiate(this.gameOverPanel) as GameObject;
+        GameObject go = Instantiate(this.gameOverPanel);
         go.name = this.gameOverPanel.name;
         go.transform.SetParent(this.canvas.transform, false);
         this.admob.ShowInterstitial();
@@ -741,7 +741,7 @@ public class GameplayManager : MonoBehaviour
         Block[] allBlocks = FindObjectsOfType<Block>();
         foreach (Block item in allBlocks)
         {
-            item.gameObject.transform.localPosition = new Vector2(item.gameObject.transform.localPosition.x, item.gameObject.transform.localPosition.y + 1f);
+            item.transform.localPosition = new Vector2(item.transform.localPosition.x, item.transform.localPosition.y + 1f);
         }
 
         foreach (Transform item in this.firstRow)
