@@ -336,9 +336,7 @@ public class GameplayManager : MonoBehaviour
     /// </summary>
     private void ReplaceBlock(Vector2 _pos, Quaternion _rot, int _percentValue)
     {
-        GameObject block;
-
-        block = Instantiate(blocks[UnityEngine.Random.Range(0, this.maxInt)], _pos, _rot);
+        GameObject block = Instantiate(blocks[UnityEngine.Random.Range(0, this.maxInt)], _pos, _rot);
         block.GetComponent<Block>().SetPercentValue(_percentValue);
         block.transform.SetParent(GameObject.Find("Szala").transform);
         block.name = "Block" + this.blockCount;
@@ -347,9 +345,7 @@ public class GameplayManager : MonoBehaviour
 
     private void CreateMistery(Vector2 _pos, Quaternion _rot, int _percentValue)
     {
-        GameObject block;
-
-        block = Instantiate(blocks[11], _pos, _rot);
+        GameObject block = Instantiate(blocks[11], _pos, _rot);
         block.GetComponent<Block>().SetPercentValue(_percentValue);
         block.transform.SetParent(GameObject.Find("Szala").transform);
         block.name = "Block" + this.blockCount;
@@ -364,7 +360,6 @@ public class GameplayManager : MonoBehaviour
     /// </summary>
     private void CheckBlocks()
     {
-        int score = 0;
         int bonus = 0;
         this.blockContainer = new List<BlockContainer>();
         Block[] allBlocks = FindObjectsOfType<Block>();
@@ -377,8 +372,7 @@ public class GameplayManager : MonoBehaviour
 
             if (this.gameJustStarted == false && this.IsPlayerLost == false)
             {
-                score = 11;
-                AddScore(score * baseBonus);
+                AddScore(11 * baseBonus);
                 GameObject bonusObject = Instantiate(this.bonusText, transform.position, transform.rotation);
                 bonusObject.transform.SetParent(GameObject.Find("Canvas").transform, false);
                 bonusObject.GetComponent<BonusTextManager>().SetText("SUPER BONUS!", Color.red, 80);
@@ -404,15 +398,10 @@ public class GameplayManager : MonoBehaviour
             // A block cleared earlier in this pass starts no new group.
             if (_block.type != 12 && clearedBlocks.Contains(_block.ga) == false)
             {
-                int x = _block.xPos;
-                int y = _block.yPos;
-                GameObject ga = _block.ga;
-                int type = _block.type;
-
                 this.chosenBlocks = new List<GameObject>();
-                this.chosenBlocks.Add(ga);
+                this.chosenBlocks.Add(_block.ga);
 
-                CheckAllSides(x, y, ga, type);
+                CheckAllSides(_block.xPos, _block.yPos, _block.ga, _block.type);
 
                 // Removing duplicates is a safeguard; the Contains check in the flood fill already
                 // prevents repeats.
@@ -513,48 +502,39 @@ public class GameplayManager : MonoBehaviour
     /// </summary>
     private void CheckAllSides(int _x, int _y, GameObject _ga, int _type)
     {
-        int x = _x;
-        int y = _y;
-        GameObject ga = _ga;
-        int type = _type;
-
-        CheckRight(x, y, ga, type);
-        CheckLeft(x, y, ga, type);
-        CheckAbove(x, y, ga, type);
-        CheckBottom(x, y, ga, type);
+        CheckRight(_x, _y, _ga, _type);
+        CheckLeft(_x, _y, _ga, _type);
+        CheckAbove(_x, _y, _ga, _type);
+        CheckBottom(_x, _y, _ga, _type);
 
     }
 
     private void CheckAbove(int _x, int _y, GameObject _ga, int _type)
     {
-        int x = _x;
         int y = _y + 1;
-        int type = _type;
 
         foreach (BlockContainer item in this.blockContainer)
         {
-            if (item.xPos == x && item.yPos == y && item.type == type && this.chosenBlocks.Contains(item.ga) == false)
+            if (item.xPos == _x && item.yPos == y && item.type == _type && this.chosenBlocks.Contains(item.ga) == false)
             {
                 this.chosenBlocks.Add(item.ga);
 
-                CheckAllSides(x, y, item.ga, item.type);
+                CheckAllSides(_x, y, item.ga, item.type);
             }
         }
     }
 
     private void CheckLeft(int _x, int _y, GameObject _ga, int _type)
     {
-        int x = _x - 1 ;
-        int y = _y;
-        int type = _type;
+        int x = _x - 1;
 
         foreach (BlockContainer item in this.blockContainer)
         {
-            if (item.xPos == x && item.yPos == y && item.type == type && this.chosenBlocks.Contains(item.ga) == false)
+            if (item.xPos == x && item.yPos == _y && item.type == _type && this.chosenBlocks.Contains(item.ga) == false)
             {
                 this.chosenBlocks.Add(item.ga);
 
-                CheckAllSides(x, y, item.ga, item.type);
+                CheckAllSides(x, _y, item.ga, item.type);
             }
         }
     }
@@ -562,33 +542,29 @@ public class GameplayManager : MonoBehaviour
     private void CheckRight(int _x, int _y, GameObject _ga, int _type)
     {
         int x = _x + 1;
-        int y = _y;
-        int type = _type;
 
         foreach (BlockContainer item in this.blockContainer)
         {
-            if (item.xPos == x && item.yPos == y && item.type == type && this.chosenBlocks.Contains(item.ga) == false)
+            if (item.xPos == x && item.yPos == _y && item.type == _type && this.chosenBlocks.Contains(item.ga) == false)
             {
                 this.chosenBlocks.Add(item.ga);
 
-                CheckAllSides(x, y, item.ga, item.type);
+                CheckAllSides(x, _y, item.ga, item.type);
             }
         }
     }
 
     private void CheckBottom(int _x, int _y, GameObject _ga, int _type)
     {
-        int x = _x;
         int y = _y - 1;
-        int type = _type;
 
         foreach (BlockContainer item in this.blockContainer)
         {
-            if (item.xPos == x && item.yPos == y && item.type == type && this.chosenBlocks.Contains(item.ga) == false)
+            if (item.xPos == _x && item.yPos == y && item.type == _type && this.chosenBlocks.Contains(item.ga) == false)
             {
                 this.chosenBlocks.Add(item.ga);
 
-                CheckAllSides(x, y, item.ga, item.type);
+                CheckAllSides(_x, y, item.ga, item.type);
             }
         }
     }
