@@ -53,9 +53,6 @@ public class MusicManager : MonoBehaviour
     {
         float volume = PlayerPrefsManager.GetMusicState();
 
-        // sceneIndex is not used; the track is chosen at random from the whole array.
-        int sceneIndex = SceneManager.GetActiveScene().buildIndex;
-
         AudioClip tmpClip = levelMusicChangeArray[UnityEngine.Random.Range(0, levelMusicChangeArray.Length)];
 
         // Skips playback if the picked slot in the array is empty.

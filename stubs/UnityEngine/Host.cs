@@ -34,7 +34,6 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Timer> timers = new List<Timer>();
         internal static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
-        internal static readonly List<string> sceneNames = new List<string>();
         internal static string pendingScene;
         internal static Scene activeScene;
         private static int frameCount;
@@ -57,7 +56,6 @@ namespace UnityEngine
             routines.Clear();
             dying.Clear();
             scenes.Clear();
-            sceneNames.Clear();
             resources.Clear();
             pendingScene = null;
             PlayerPrefs.prefs.Clear();
@@ -69,7 +67,6 @@ namespace UnityEngine
         public static void AddScene(string _name, Action _build)
         {
             scenes[_name] = _build;
-            sceneNames.Add(_name);
         }
 
         /// <summary>
@@ -96,7 +93,7 @@ namespace UnityEngine
             }
             int before = objects.Count;
             scenes[_name]();
-            activeScene = new Scene { name = _name, buildIndex = sceneNames.IndexOf(_name) };
+            activeScene = new Scene { name = _name };
             Wake(objects.Skip(before).ToList());
             EndOfFrame();
             SceneManager.Loaded(activeScene);
