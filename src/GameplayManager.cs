@@ -17,14 +17,14 @@ public class GameplayManager : MonoBehaviour
     /// </summary>
     public class BlockContainer
     {
-        public GameObject ga;
+        public GameObject gameObject;
         public int xPos;
         public int yPos;
         public int type;
 
-        public BlockContainer(GameObject _ga, int _xPos, int _yPos, int _type)
+        public BlockContainer(GameObject _gameObject, int _xPos, int _yPos, int _type)
         {
-            this.ga = _ga;
+            this.gameObject = _gameObject;
             this.xPos = _xPos;
             this.yPos = _yPos;
             this.type = _type;
@@ -396,12 +396,12 @@ public class GameplayManager : MonoBehaviour
 
             // Type 12 never starts a match. It is only converted when it touches a cleared group.
             // A block cleared earlier in this pass starts no new group.
-            if (_block.type != 12 && clearedBlocks.Contains(_block.ga) == false)
+            if (_block.type != 12 && clearedBlocks.Contains(_block.gameObject) == false)
             {
                 this.chosenBlocks = new List<GameObject>();
-                this.chosenBlocks.Add(_block.ga);
+                this.chosenBlocks.Add(_block.gameObject);
 
-                CheckAllSides(_block.xPos, _block.yPos, _block.ga, _block.type);
+                CheckAllSides(_block.xPos, _block.yPos, _block.gameObject, _block.type);
 
                 // Removing duplicates is a safeguard; the Contains check in the flood fill already
                 // prevents repeats.
@@ -410,7 +410,7 @@ public class GameplayManager : MonoBehaviour
                 if (this.chosenBlocks.Count >= 3)
                 {
                     clearedBlocks.AddRange(this.chosenBlocks);
-                    foreach (var _block2 in this.chosenBlocks)
+                    foreach (var matchedBlock in this.chosenBlocks)
                     {
                         foreach (BlockContainer mistery in this.blockContainer)
                         {
@@ -419,31 +419,31 @@ public class GameplayManager : MonoBehaviour
                                 // This compares whole-cell positions against the raw float
                                 // position of the matched block, so the two only match if the
                                 // block sits exactly on a whole grid cell.
-                                if (mistery.xPos == _block2.transform.localPosition.x + 1f && mistery.yPos == _block2.transform.localPosition.y)
+                                if (mistery.xPos == matchedBlock.transform.localPosition.x + 1f && mistery.yPos == matchedBlock.transform.localPosition.y)
                                 {
-                                    this.blocksToChange.Add(mistery.ga);
+                                    this.blocksToChange.Add(mistery.gameObject);
 
                                 }
-                                else if (mistery.xPos == _block2.transform.localPosition.x - 1f && mistery.yPos == _block2.transform.localPosition.y)
+                                else if (mistery.xPos == matchedBlock.transform.localPosition.x - 1f && mistery.yPos == matchedBlock.transform.localPosition.y)
                                 {
-                                    this.blocksToChange.Add(mistery.ga);
+                                    this.blocksToChange.Add(mistery.gameObject);
 
                                 }
-                                else if (mistery.yPos == _block2.transform.localPosition.y - 1f && mistery.xPos == _block2.transform.localPosition.x)
+                                else if (mistery.yPos == matchedBlock.transform.localPosition.y - 1f && mistery.xPos == matchedBlock.transform.localPosition.x)
                                 {
-                                    this.blocksToChange.Add(mistery.ga);
+                                    this.blocksToChange.Add(mistery.gameObject);
 
                                 }
-                                else if (mistery.yPos == _block2.transform.localPosition.y + 1f && mistery.xPos == _block2.transform.localPosition.x)
+                                else if (mistery.yPos == matchedBlock.transform.localPosition.y + 1f && mistery.xPos == matchedBlock.transform.localPosition.x)
                                 {
-                                    this.blocksToChange.Add(mistery.ga);
+                                    this.blocksToChange.Add(mistery.gameObject);
 
                                 }
                             }
                         }
 
-                        Destroy(Instantiate(this.puffAnimation, _block2.transform.position, transform.rotation), 1f);
-                        Destroy(_block2);
+                        Destroy(Instantiate(this.puffAnimation, matchedBlock.transform.position, transform.rotation), 1f);
+                        Destroy(matchedBlock);
                         AddScore(this.baseBlockScore);
                         bonus += this.baseBlockScore;
                     }
@@ -500,71 +500,71 @@ public class GameplayManager : MonoBehaviour
     /// Recursive flood fill over orthogonal neighbours of the same type, collecting into
     /// chosenBlocks. Each neighbour lookup scans the whole snapshot.
     /// </summary>
-    private void CheckAllSides(int _x, int _y, GameObject _ga, int _type)
+    private void CheckAllSides(int _x, int _y, GameObject _gameObject, int _type)
     {
-        CheckRight(_x, _y, _ga, _type);
-        CheckLeft(_x, _y, _ga, _type);
-        CheckAbove(_x, _y, _ga, _type);
-        CheckBottom(_x, _y, _ga, _type);
+        CheckRight(_x, _y, _gameObject, _type);
+        CheckLeft(_x, _y, _gameObject, _type);
+        CheckAbove(_x, _y, _gameObject, _type);
+        CheckBottom(_x, _y, _gameObject, _type);
 
     }
 
-    private void CheckAbove(int _x, int _y, GameObject _ga, int _type)
+    private void CheckAbove(int _x, int _y, GameObject _gameObject, int _type)
     {
         int y = _y + 1;
 
         foreach (BlockContainer item in this.blockContainer)
         {
-            if (item.xPos == _x && item.yPos == y && item.type == _type && this.chosenBlocks.Contains(item.ga) == false)
+            if (item.xPos == _x && item.yPos == y && item.type == _type && this.chosenBlocks.Contains(item.gameObject) == false)
             {
-                this.chosenBlocks.Add(item.ga);
+                this.chosenBlocks.Add(item.gameObject);
 
-                CheckAllSides(_x, y, item.ga, item.type);
+                CheckAllSides(_x, y, item.gameObject, item.type);
             }
         }
     }
 
-    private void CheckLeft(int _x, int _y, GameObject _ga, int _type)
+    private void CheckLeft(int _x, int _y, GameObject _gameObject, int _type)
     {
         int x = _x - 1;
 
         foreach (BlockContainer item in this.blockContainer)
         {
-            if (item.xPos == x && item.yPos == _y && item.type == _type && this.chosenBlocks.Contains(item.ga) == false)
+            if (item.xPos == x && item.yPos == _y && item.type == _type && this.chosenBlocks.Contains(item.gameObject) == false)
             {
-                this.chosenBlocks.Add(item.ga);
+                this.chosenBlocks.Add(item.gameObject);
 
-                CheckAllSides(x, _y, item.ga, item.type);
+                CheckAllSides(x, _y, item.gameObject, item.type);
             }
         }
     }
 
-    private void CheckRight(int _x, int _y, GameObject _ga, int _type)
+    private void CheckRight(int _x, int _y, GameObject _gameObject, int _type)
     {
         int x = _x + 1;
 
         foreach (BlockContainer item in this.blockContainer)
         {
-            if (item.xPos == x && item.yPos == _y && item.type == _type && this.chosenBlocks.Contains(item.ga) == false)
+            if (item.xPos == x && item.yPos == _y && item.type == _type && this.chosenBlocks.Contains(item.gameObject) == false)
             {
-                this.chosenBlocks.Add(item.ga);
+                this.chosenBlocks.Add(item.gameObject);
 
-                CheckAllSides(x, _y, item.ga, item.type);
+                CheckAllSides(x, _y, item.gameObject, item.type);
             }
         }
     }
 
-    private void CheckBottom(int _x, int _y, GameObject _ga, int _type)
+    private void CheckBottom(int _x, int _y, GameObject _gameObject, int _type)
     {
         int y = _y - 1;
 
         foreach (BlockContainer item in this.blockContainer)
         {
-            if (item.xPos == _x && item.yPos == y && item.type == _type && this.chosenBlocks.Contains(item.ga) == false)
+            if (item.xPos == _x && item.yPos == y && item.type == _type && this.chosenBlocks.Contains(item.gameObject) == false)
             {
-                this.chosenBlocks.Add(item.ga);
+                this.chosenBlocks.Add(item.gameObject);
 
-                CheckAllSides(_x, y, item.ga, item.type);
+                CheckAllSides(_x, y, item.gameObject, item.type);
             }
         }
     }
